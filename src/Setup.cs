@@ -175,7 +175,7 @@ namespace MeetingTranscript
                 }
                 catch (IOException) { if (attempt >= 20) throw; }
                 catch (UnauthorizedAccessException) { if (attempt >= 20) throw; }
-                System.Threading.Thread.Sleep(500);
+                Thread.Sleep(500);
             }
         }
 
@@ -284,7 +284,7 @@ namespace MeetingTranscript
         {
             // Gives the process that launched this copy time to exit, so its file in the install
             // folder is no longer locked.
-            System.Threading.Thread.Sleep(1000);
+            Thread.Sleep(1000);
             var exe = Path.Combine(folder, ExeName);
             if (File.Exists(exe))
             {
@@ -309,8 +309,8 @@ namespace MeetingTranscript
             for (var attempt = 0; attempt < 10 && Directory.Exists(folder); attempt++)
             {
                 try { Directory.Delete(folder, true); }
-                catch (IOException) { System.Threading.Thread.Sleep(500); }
-                catch (UnauthorizedAccessException) { System.Threading.Thread.Sleep(500); }
+                catch (IOException) { Thread.Sleep(500); }
+                catch (UnauthorizedAccessException) { Thread.Sleep(500); }
             }
             var settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MeetingTranscript");
             // The settings folder is removed only after asking the user. A silent uninstall always
