@@ -386,7 +386,7 @@ namespace MeetingTranscript
             {
                 // Install runs on a worker thread. Status text is posted to the UI thread with
                 // BeginInvoke, which does not block the worker.
-                await System.Threading.Tasks.Task.Run((Action)(() => Setup.Install(30, text => BeginInvoke(new Action(() => status.Text = text)))));
+                await System.Threading.Tasks.Task.Run(() => Setup.Install(30, text => BeginInvoke(new Action(() => status.Text = text))));
                 if (start.Checked) Setup.StartApp();
                 Close();
             }
